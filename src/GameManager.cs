@@ -1,0 +1,21 @@
+using UnityEngine;
+
+
+
+/// <summary>
+/// Holds no state and runs no per-frame logic.
+/// </summary>
+public class GameManager : MonoBehaviour
+{
+    // Start is called before the first frame update
+    void Start()
+    {
+       
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        
+    }
+}

@@ -1,0 +1,47 @@
+using UnityEngine;
+
+public class MeteorideSpawmerManager : MonoBehaviour
+{
+    [SerializeField]
+    private GameObject meteoride;
+
+    [SerializeField]
+    private GameObject sight;
+    void Start()
+    {
+
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        // MaxMeteorite limits shots fired, while CountMeteorite counts meteorites that have
+        // collided; the two are tracked separately.
+        if (Input.GetButtonDown("Fire1") && LevelManager.Instance.MaxMeteorite > 0)
+        {
+            SpawmMeteoride();
+            LevelManager.Instance.MaxMeteorite -= 1;
+        }
+    }
+    private void LateUpdate()
+    {
+        // The mouse world point is used as the ray's direction, not as its target.
+        var ray = new Ray(transform.position, LevelManager.Instance.MousePositionInWorld);
+        var t = sight.GetComponent<Transform>();
+        // The sight sits 3 units along that direction from the spawner.
+        t.position = ray.GetPoint(3f);
+        
+    }
+
+    public void SpawmMeteoride()
+    {
+        var ray = new Ray(transform.position,LevelManager.Instance.MousePositionInWorld);
+
+        // Spawns at the spawner position plus a point on the ray, which already includes the
+        // spawner position.
+        var m = Instantiate(meteoride, transform.position+ ray.GetPoint(2f), transform.rotation);
+        m.GetComponent<Movement>().addVel(ray.GetPoint(3f));
+    }
+    
+
+}

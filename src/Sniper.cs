@@ -1,0 +1,50 @@
+using UnityEngine;
+
+public class Sniper : MonoBehaviour
+{
+
+    [SerializeField]
+    private GameObject rocket;
+    // Start is called before the first frame update
+    void Start()
+    {
+       
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        Ray ray = new Ray(new Vector3(0,0,0), MousePositionInWorld);
+        // Ray and t are built every frame but not used.
+        var t = GameObject.FindGameObjectWithTag("Player");
+
+        if (Input.GetButtonDown("Fire1"))
+        {
+            Fire();
+        }
+    }
+
+    public void Fire()
+    {
+        // The rocket is parented to the Earth object, so it follows that object's transform.
+        var r = Instantiate(rocket, GameObject.FindGameObjectWithTag("Earth").GetComponent<Transform>());
+        r.GetComponent<Movement>().addVel(new Ray(transform.position, MousePositionInWorld).GetPoint(3f));
+    }
+
+
+
+
+    public Vector3 MousePositionInWorld
+    {
+        get {
+            Vector3 mousePos = Input.mousePosition;
+            // Unlike LevelManager, depth comes from this object's z and the result keeps its z.
+            mousePos.z = - transform.position.z;
+            mousePos = Camera.main.ScreenToWorldPoint(mousePos);
+
+            return mousePos;
+        
+        }
+
+    }
+}
