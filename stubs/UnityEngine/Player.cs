@@ -1,0 +1,62 @@
+// Stand-in for the Unity engine (not Unity): camera, input, log and effects.
+using System;
+using System.Collections.Generic;
+
+namespace UnityEngine;
+
+public class SerializeField : Attribute { }
+
+public class WaitForSeconds
+{
+    internal float seconds;
+    public WaitForSeconds(float seconds) => this.seconds = seconds;
+}
+
+// Perspective, looking along its forward axis, 60 degrees high on an 800 x 600 screen.
+public class Camera : MonoBehaviour
+{
+    public static Camera main => GameObject.FindGameObjectWithTag("MainCamera")?.GetComponent<Camera>();
+
+    public Vector3 ScreenToWorldPoint(Vector3 p)
+    {
+        float k = p.z * MathF.Tan(MathF.PI / 6) / 300;
+        return transform.position + transform.rotation * new Vector3((p.x - 400) * k, (p.y - 300) * k, p.z);
+    }
+}
+
+public static class Input
+{
+    // Set by the host.
+    public static Vector3 mousePosition { get; set; }
+    internal static HashSet<string> down = new();
+
+    // The host presses a button: it is down during the next frame.
+    public static void Press(string button) => down.Add(button);
+    public static bool GetButtonDown(string buttonName) => down.Contains(buttonName);
+}
+
+public static class Debug
+{
+    public static void Log(object message) => Console.WriteLine(message);
+    public static void LogWarning(object message) => Console.WriteLine(message);
+}
+
+public static class Application
+{
+    public static event Action quitting;
+    public static void Quit() => quitting?.Invoke();
+}
+
+// Nothing is drawn: the system keeps its settings and whether it plays.
+public class ParticleSystem : Component
+{
+    public class MainModule
+    {
+        public float startSizeMultiplier = 1, startSpeedMultiplier = 1, startLifetimeMultiplier = 1;
+    }
+
+    public MainModule main { get; } = new MainModule();
+    public bool isPlaying { get; private set; }
+    public void Clear() { }
+    public void Play() => isPlaying = true;
+}
