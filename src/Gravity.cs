@@ -22,14 +22,14 @@ public class Gravity : MonoBehaviour
     {
         if (planets != null)
         {
-            // Each tagged object needs a Rigidbody and a Movement. Since dir is normalized, the
-            // pull ignores distance; negating it points the pull back toward this body.
+            // Each tagged object needs a Rigidbody and a Movement. The pull falls with the squared
+            // distance; negating dir points it back toward this body.
             foreach (GameObject planet in planets)
             {
                 // calcule the direction between this and the planet
                 Vector3 dir = (planet.transform.position - transform.position).normalized;
                 // calcule the strenght of the pull
-                float gravityStrength = _rigidbody.mass * planet.GetComponent<Rigidbody>().mass * gravitationalConstant / dir.sqrMagnitude;
+                float gravityStrength = _rigidbody.mass * planet.GetComponent<Rigidbody>().mass * gravitationalConstant / (planet.transform.position - transform.position).sqrMagnitude;
                 // multiply by the direction to get the gravitaional vector this + planet;
                 Vector3 forceOfPull = -gravityStrength * dir;
                 // set the force of the pull on the planet rigidbody

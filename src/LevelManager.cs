@@ -108,8 +108,7 @@ public class LevelManager : Singleton<LevelManager>
 
     IEnumerator LostGame(float waitTime)
     {
-        // Both outcomes write to the winText object; lostText is not used here.
-        winText.GetComponent<Text>().text = "You Lose!";
+        lostText.GetComponent<Text>().text = "You Lose!";
         yield return new WaitForSeconds(waitTime);
         Repead();
     }

@@ -37,9 +37,8 @@ public class MeteorideSpawmerManager : MonoBehaviour
     {
         var ray = new Ray(transform.position,LevelManager.Instance.MousePositionInWorld);
 
-        // Spawns at the spawner position plus a point on the ray, which already includes the
-        // spawner position.
-        var m = Instantiate(meteoride, transform.position+ ray.GetPoint(2f), transform.rotation);
+        // Spawns on the aim, 2 units from the spawner.
+        var m = Instantiate(meteoride, ray.GetPoint(2f), transform.rotation);
         m.GetComponent<Movement>().addVel(ray.GetPoint(3f));
     }
     
