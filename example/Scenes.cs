@@ -18,13 +18,9 @@ public static class Scenes
     // Presses the UI button bound to the public method of a behaviour in the scene.
     public static void Click(string method)
     {
-        foreach (var b in Engine.Live<MonoBehaviour>())
-        {
-            if (b.GetType().GetMethod(method) == null) continue;
-            b.GetType().GetMethod(method).Invoke(b, null);
-            return;
-        }
-        Console.WriteLine("no button " + method);
+        var b = Engine.Live<MonoBehaviour>().Find(b => b.GetType().GetMethod(method) != null);
+        if (b == null) Console.WriteLine("no button " + method);
+        else b.GetType().GetMethod(method).Invoke(b, null);
     }
 
     static GameObject Make(string name, float x, float y, float z = 0)
@@ -50,47 +46,31 @@ public static class Scenes
         var level = Make("LevelManager", 0, 0);
         level.AddComponent<LevelManager>().Set("winText", Make("WinText", 0, 2).AddComponent<Text>().gameObject).Set("lostText", Make("LostText", 0, -2).AddComponent<Text>().gameObject);
         level.AddComponent<GameManager>();
-        var meteoride = Engine.Prefab(() =>
-        {
-            var m = Body("Meteoride", 0, 0, 0.3f);
-            m.tag = "Meteoride";
-            m.AddComponent<Movement>();
-            m.AddComponent<MeteorideControler>();
-            return m;
-        });
+        var meteoride = Engine.Prefab(Body("Meteoride", 0, 0, 0.3f));
+        meteoride.tag = "Meteoride";
+        meteoride.AddComponent<Movement>();
+        meteoride.AddComponent<MeteorideControler>();
         var sight = Make("Sight", 0, 0);
         sight.AddComponent<RotateObject>();
         Make("Spawner", 0, 0).AddComponent<MeteorideSpawmerManager>().Set("meteoride", meteoride).Set("sight", sight);
-        var death = Engine.Prefab(() =>
-        {
-            var d = Make("Death", 0, 0);
-            Body("Debris", -0.5f, 0, 0.2f).transform.parent = d.transform;
-            Body("Debris", 0.5f, 0, 0.2f).transform.parent = d.transform;
-            return d;
-        });
-        var explosion = Engine.Prefab(() =>
-        {
-            var e = Make("Explosion", 0, 0);
-            e.AddComponent<ParticleSystem>();
-            e.AddComponent<ParticleSystemMultiplier>();
-            e.AddComponent<ExplosionPhysicsForce>();
-            return e;
-        });
+        var death = Make("Death", 0, 0);
+        Body("Debris", -0.5f, 0, 0.2f).transform.parent = death.transform;
+        Body("Debris", 0.5f, 0, 0.2f).transform.parent = death.transform;
+        var explosion = Engine.Prefab(Make("Explosion", 0, 0));
+        explosion.AddComponent<ParticleSystem>();
+        explosion.AddComponent<ParticleSystemMultiplier>();
+        explosion.AddComponent<ExplosionPhysicsForce>();
         var earth = Body("Earth", 6, 3, 1);
         earth.tag = "Earth";
-        earth.AddComponent<EarthControler>().Set("deat", death).Set("explosion", explosion);
+        earth.AddComponent<EarthControler>().Set("deat", Engine.Prefab(death)).Set("explosion", explosion);
         Body("Moon", -4, -n, 1, 1000).AddComponent<Gravity>();
         var tt = Make("TT", -6, 4);
         tt.SetActive(false);
         Make("LowerRocket", -6, 4).AddComponent<LowerRocket>().Set("TT", tt);
         if (n < 3) return;
-        var rocket = Engine.Prefab(() =>
-        {
-            var r = Make("Rocket", 0, -1.5f);
-            r.AddComponent<Rigidbody>();
-            r.AddComponent<Movement>();
-            return r;
-        });
+        var rocket = Engine.Prefab(Make("Rocket", 0, -1.5f));
+        rocket.AddComponent<Rigidbody>();
+        rocket.AddComponent<Movement>();
         Make("Sniper", 0, 0).AddComponent<Sniper>().Set("rocket", rocket);
     }
 }

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine (not Unity): the player's loop, the host's side of it.
+// Stand-in for the Unity engine (not Unity): the player's loop, run by the host.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -10,33 +10,29 @@ namespace UnityEngine;
 
 public static class Engine
 {
-    public const float step = 0.02f;
-    // The objects of the current scene, children included.
+    const float step = 0.02f;
+    // The current scene's objects, children included.
     public static List<GameObject> objects = new();
-    internal static List<Object> doomed = new();
+    internal static List<GameObject> doomed = new();
     internal static bool inFrame;
-    static long frame;
-    static double time => frame * (double)step;
+    static double time;
     static List<(MonoBehaviour owner, IEnumerator routine, double at)> routines = new();
     static HashSet<(Collider, Collider)> touching = new();
 
     // The components of type T on the scene's active objects.
     public static List<T> Live<T>() => objects.Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<T>()).ToList();
 
-    // Makes a prefab: the objects that make creates stay outside every scene.
-    public static GameObject Prefab(Func<GameObject> make)
+    // Takes a finished object and its children out of the scene, as a prefab.
+    public static GameObject Prefab(GameObject g)
     {
-        var scene = objects;
-        objects = new();
-        var g = make();
-        objects = scene;
+        objects.RemoveAll(g.Tree().Contains);
         return g;
     }
 
     // Sets a [SerializeField] field, as a scene or prefab file does.
-    public static T Set<T>(this T c, string field, object value) where T : Component
+    public static T Set<T>(this T c, string field, object value)
     {
-        typeof(T).GetField(field, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).SetValue(c, value);
+        typeof(T).GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).SetValue(c, value);
         return c;
     }
 
@@ -48,7 +44,7 @@ public static class Engine
     public static void Frame()
     {
         inFrame = true;
-        frame++;
+        time += step;
         foreach (var b in Live<MonoBehaviour>().Where(b => !b.started))
         {
             b.started = true;
@@ -60,14 +56,13 @@ public static class Engine
         for (int i = 0; i < c.Count; i++)
             for (int j = i + 1; j < c.Count; j++)
             {
-                var a = c[i];
-                var b = c[j];
-                if (a.attachedRigidbody == null && b.attachedRigidbody == null || (a.transform.position - b.transform.position).magnitude > a.radius + b.radius)
-                    touching.Remove((a, b));
-                else if (touching.Add((a, b)))
+                GameObject a = c[i].gameObject, b = c[j].gameObject;
+                if (c[i].attachedRigidbody == null && c[j].attachedRigidbody == null || (a.transform.position - b.transform.position).magnitude > c[i].radius + c[j].radius)
+                    touching.Remove((c[i], c[j]));
+                else if (touching.Add((c[i], c[j])))
                 {
-                    Each("OnCollisionEnter", a.gameObject, new Collision(b.gameObject));
-                    Each("OnCollisionEnter", b.gameObject, new Collision(a.gameObject));
+                    Each("OnCollisionEnter", a, new Collision(b));
+                    Each("OnCollisionEnter", b, new Collision(a));
                 }
             }
         Each("Update");
@@ -77,14 +72,10 @@ public static class Engine
             Resume(r.owner, r.routine);
         }
         Each("LateUpdate");
-        foreach (var o in doomed.ToList())
+        foreach (var g in doomed)
         {
-            if (o is GameObject g)
-            {
-                g.transform.parent?.children.Remove(g.transform);
-                Remove(g.Tree().ToList());
-            }
-            o.destroyed = true;
+            g.transform.parent?.children.Remove(g.transform);
+            Remove(g.Tree());
         }
         doomed.Clear();
         routines.RemoveAll(r => r.owner == null);
@@ -96,7 +87,7 @@ public static class Engine
     // Destroys the scene and has the host's builder make the next one.
     internal static void Load()
     {
-        Remove(objects.ToList());
+        Remove(objects);
         routines.Clear();
         touching.Clear();
         SceneManager.active = SceneManager.next;
@@ -104,9 +95,9 @@ public static class Engine
         SceneManager.buildSettings[SceneManager.active].build();
     }
 
-    static void Remove(List<GameObject> gone)
+    static void Remove(IEnumerable<GameObject> gone)
     {
-        foreach (var g in gone)
+        foreach (var g in gone.ToList())
         {
             objects.Remove(g);
             g.destroyed = true;
@@ -124,10 +115,9 @@ public static class Engine
     internal static void Send(MonoBehaviour b, string message, params object[] args)
     {
         var m = b.GetType().GetMethod(message, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
-        if (m == null) return;
         try
         {
-            if (m.Invoke(b, args.Take(m.GetParameters().Length).ToArray()) is IEnumerator routine) Resume(b, routine);
+            if (m?.Invoke(b, args) is IEnumerator routine) Resume(b, routine);
         }
         catch (TargetInvocationException e)
         {

@@ -7,12 +7,7 @@ public struct Vector3
 {
     public float x, y, z;
 
-    public Vector3(float x, float y, float z)
-    {
-        this.x = x;
-        this.y = y;
-        this.z = z;
-    }
+    public Vector3(float x, float y, float z) => (this.x, this.y, this.z) = (x, y, z);
 
     public float sqrMagnitude => x * x + y * y + z * z;
     public float magnitude => MathF.Sqrt(sqrMagnitude);
@@ -20,7 +15,6 @@ public struct Vector3
 
     public static Vector3 operator +(Vector3 a, Vector3 b) => new Vector3(a.x + b.x, a.y + b.y, a.z + b.z);
     public static Vector3 operator -(Vector3 a, Vector3 b) => new Vector3(a.x - b.x, a.y - b.y, a.z - b.z);
-    public static Vector3 operator -(Vector3 a) => new Vector3(-a.x, -a.y, -a.z);
     public static Vector3 operator *(Vector3 a, float d) => new Vector3(a.x * d, a.y * d, a.z * d);
     public static Vector3 operator *(float d, Vector3 a) => a * d;
     public override string ToString() => $"({x:F2}, {y:F2}, {z:F2})";
@@ -30,13 +24,7 @@ public struct Quaternion
 {
     public float x, y, z, w;
 
-    public Quaternion(float x, float y, float z, float w)
-    {
-        this.x = x;
-        this.y = y;
-        this.z = z;
-        this.w = w;
-    }
+    public Quaternion(float x, float y, float z, float w) => (this.x, this.y, this.z, this.w) = (x, y, z, w);
 
     public static Quaternion identity => new Quaternion(0, 0, 0, 1);
 
@@ -49,30 +37,18 @@ public struct Quaternion
         return new Quaternion(x * s, y * s, z * s, MathF.Cos(h));
     }
 
-    public static Quaternion Inverse(Quaternion q) => new Quaternion(-q.x, -q.y, -q.z, q.w);
-
     public static Quaternion operator *(Quaternion a, Quaternion b) => new Quaternion(
         a.w * b.x + a.x * b.w + a.y * b.z - a.z * b.y,
         a.w * b.y - a.x * b.z + a.y * b.w + a.z * b.x,
         a.w * b.z + a.x * b.y - a.y * b.x + a.z * b.w,
         a.w * b.w - a.x * b.x - a.y * b.y - a.z * b.z);
-
-    public static Vector3 operator *(Quaternion q, Vector3 v)
-    {
-        var r = q * new Quaternion(v.x, v.y, v.z, 0) * Inverse(q);
-        return new Vector3(r.x, r.y, r.z);
-    }
 }
 
 public struct Ray
 {
     public Vector3 origin, direction;
 
-    public Ray(Vector3 origin, Vector3 direction)
-    {
-        this.origin = origin;
-        this.direction = direction.normalized;
-    }
+    public Ray(Vector3 origin, Vector3 direction) => (this.origin, this.direction) = (origin, direction.normalized);
 
     public Vector3 GetPoint(float distance) => origin + direction * distance;
 }

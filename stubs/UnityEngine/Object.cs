@@ -16,41 +16,29 @@ public class Object
     public static implicit operator bool(Object o) => !Dead(o);
     public override string ToString() => name;
 
-    // Removed from the scene at the end of the frame.
-    public static void Destroy(Object o) => Engine.doomed.Add(o);
+    // Leaves the scene at the end of the frame.
+    public static void Destroy(GameObject g) => Engine.doomed.Add(g);
     public static T FindObjectOfType<T>() => Engine.Live<T>().FirstOrDefault();
 
     public static GameObject Instantiate(GameObject original, Vector3 position, Quaternion rotation)
     {
-        var g = Clone(original, null);
+        var g = Instantiate(original, null);
         g.transform.position = position;
         g.transform.rotation = rotation;
-        g.Awake();
         return g;
     }
 
-    // Keeps the original's local pose under the new parent.
+    // Clones the object, its children and its components' fields; keeps its local position.
     public static GameObject Instantiate(GameObject original, Transform parent)
     {
-        var g = Clone(original, parent);
-        g.Awake();
-        return g;
-    }
-
-    static GameObject Clone(GameObject o, Transform parent)
-    {
-        var g = new GameObject(o.name) { tag = o.tag };
-        g.SetActive(o.activeSelf);
+        var g = new GameObject(original.name) { tag = original.tag };
+        g.SetActive(original.activeSelf);
         g.transform.parent = parent;
-        g.transform.local = o.transform.local;
-        g.transform.rotation = o.transform.rotation;
-        foreach (var c in o.components.Where(c => !(c is Transform)))
-        {
-            var k = (Component)((Object)c).MemberwiseClone();
-            if (k is MonoBehaviour b) b.awoken = b.started = false;
-            g.Add(k);
-        }
-        foreach (var child in o.transform.children) Clone(child.gameObject, g.transform);
+        g.transform.local = original.transform.local;
+        g.transform.rotation = original.transform.rotation;
+        foreach (var c in original.components.Where(c => !(c is Transform)))
+            g.Add((Component)((Object)c).MemberwiseClone());
+        foreach (var child in original.transform.children) Instantiate(child.gameObject, g.transform);
         return g;
     }
 }
@@ -71,42 +59,19 @@ public sealed class GameObject : Object
 
     public bool activeSelf => active;
     public bool activeInHierarchy => active && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
+    public void SetActive(bool value) => active = value;
+    public T GetComponent<T>() => components.OfType<T>().FirstOrDefault();
+    internal IEnumerable<GameObject> Tree() => transform.children.SelectMany(c => c.gameObject.Tree()).Prepend(this);
 
     internal T Add<T>(T c) where T : Component
     {
         c.gameObject = this;
         components.Add(c);
+        if (c is MonoBehaviour b) Engine.Send(b, "Awake");
         return c;
     }
 
-    public T AddComponent<T>() where T : Component, new()
-    {
-        var c = Add(new T());
-        Awake();
-        return c;
-    }
-
-    public T GetComponent<T>() => components.OfType<T>().FirstOrDefault();
-
-    public void SetActive(bool value)
-    {
-        active = value;
-        Awake();
-    }
-
-    internal IEnumerable<GameObject> Tree() => new[] { this }.Concat(transform.children.SelectMany(c => c.gameObject.Tree()));
-
-    // Awake for every behaviour of an active object in the scene that has not had it yet.
-    internal void Awake()
-    {
-        if (!Engine.objects.Contains(this)) return;
-        foreach (var b in Tree().Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<MonoBehaviour>()).ToList())
-        {
-            if (b.awoken) continue;
-            b.awoken = true;
-            Engine.Send(b, "Awake");
-        }
-    }
+    public T AddComponent<T>() where T : Component, new() => Add(new T());
 
     public static GameObject[] FindGameObjectsWithTag(string tag) => Engine.Live<Transform>().Select(t => t.gameObject).Where(g => g.tag == tag).ToArray();
     public static GameObject FindGameObjectWithTag(string tag) => FindGameObjectsWithTag(tag).FirstOrDefault();
@@ -122,7 +87,7 @@ public class Component : Object
 
 public class MonoBehaviour : Component
 {
-    internal bool awoken, started;
+    internal bool started;
 
     // Runs up to the first yield now, the rest in later frames.
     public void StartCoroutine(IEnumerator routine) => Engine.Resume(this, routine);
@@ -145,14 +110,13 @@ public class Transform : Component
         }
     }
 
-    // A child's position follows its parent's position and rotation.
+    // A child keeps its offset from its parent.
     public Vector3 position
     {
-        get { return _parent == null ? local : _parent.position + _parent.rotation * local; }
-        set { local = _parent == null ? value : Quaternion.Inverse(_parent.rotation) * (value - _parent.position); }
+        get { return _parent == null ? local : _parent.position + local; }
+        set { local = _parent == null ? value : value - _parent.position; }
     }
 
     public Quaternion rotation { get; set; } = Quaternion.identity;
-
     public void Rotate(Vector3 eulers) => rotation *= Quaternion.Euler(eulers);
 }

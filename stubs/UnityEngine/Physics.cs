@@ -10,8 +10,7 @@ public class Rigidbody : Component
     public float mass = 1;
     public Vector3 velocity;
 
-    // Impulse: a velocity change of force / mass away from the point lowered by upwardsModifier,
-    // falling linearly to nothing at radius.
+    // Impulse: force / mass away from the point lowered by upwardsModifier, down to 0 at radius.
     public void AddExplosionForce(float explosionForce, Vector3 explosionPosition, float explosionRadius, float upwardsModifier, ForceMode mode)
     {
         float distance = (transform.position - explosionPosition).magnitude;

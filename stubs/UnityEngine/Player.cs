@@ -12,7 +12,7 @@ public class WaitForSeconds
     public WaitForSeconds(float seconds) => this.seconds = seconds;
 }
 
-// Perspective, looking along its forward axis, 60 degrees high on an 800 x 600 screen.
+// Perspective, looking along +z, 60 degrees high on an 800 x 600 screen.
 public class Camera : MonoBehaviour
 {
     public static Camera main => GameObject.FindGameObjectWithTag("MainCamera")?.GetComponent<Camera>();
@@ -20,7 +20,7 @@ public class Camera : MonoBehaviour
     public Vector3 ScreenToWorldPoint(Vector3 p)
     {
         float k = p.z * MathF.Tan(MathF.PI / 6) / 300;
-        return transform.position + transform.rotation * new Vector3((p.x - 400) * k, (p.y - 300) * k, p.z);
+        return transform.position + new Vector3((p.x - 400) * k, (p.y - 300) * k, p.z);
     }
 }
 

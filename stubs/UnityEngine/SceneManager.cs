@@ -18,7 +18,7 @@ namespace UnityEngine.SceneManagement
 {
     public struct Scene
     {
-        public string name { get; internal set; }
+        public string name;
     }
 
     public static class SceneManager
