@@ -1,4 +1,4 @@
-// Play: the host's part. Reads the player's input, a command a line, and after each wait shows the screen.
+// Play: the host's part. Reads the player's input and after each wait shows the screen.
 using System;
 using System.Linq;
 using UnityEngine;

@@ -1,5 +1,4 @@
-// The host's scenes, as Unity's scene and prefab files hold them. Art is blank: objects are names,
-// positions, radii and masses.
+// The scenes and prefabs, as Unity's files hold them; art is blank.
 using System;
 using UnityEngine;
 using UnityEngine.SceneManagement;

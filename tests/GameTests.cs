@@ -6,7 +6,7 @@ using UnityEngine.UI;
 using UnityStandardAssets.Effects;
 using Xunit;
 
-// The engine's state is static: the tests of this one class run one at a time, each from a scene load.
+// The engine's state is static: in one class the tests run one at a time.
 public class GameTests
 {
     static void Load(int index)

@@ -57,7 +57,7 @@ public static class Engine
             for (int j = i + 1; j < c.Count; j++)
             {
                 GameObject a = c[i].gameObject, b = c[j].gameObject;
-                if (c[i].attachedRigidbody == null && c[j].attachedRigidbody == null || (a.transform.position - b.transform.position).magnitude > c[i].radius + c[j].radius)
+                if (a == b || c[i].attachedRigidbody == null && c[j].attachedRigidbody == null || (a.transform.position - b.transform.position).magnitude > c[i].radius + c[j].radius)
                     touching.Remove((c[i], c[j]));
                 else if (touching.Add((c[i], c[j])))
                 {
@@ -111,7 +111,7 @@ public static class Engine
             if (b.started && b.gameObject.activeInHierarchy) Send(b, message, args);
     }
 
-    // Calls a message by reflection, public or private; an exception is written out and the frame goes on.
+    // Calls a message by reflection; an exception is written out and the frame goes on.
     internal static void Send(MonoBehaviour b, string message, params object[] args)
     {
         var m = b.GetType().GetMethod(message, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);

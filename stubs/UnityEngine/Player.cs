@@ -50,13 +50,17 @@ public static class Application
 // Nothing is drawn: the system keeps its settings and whether it plays.
 public class ParticleSystem : Component
 {
-    public class MainModule
-    {
-        public float startSizeMultiplier = 1, startSpeedMultiplier = 1, startLifetimeMultiplier = 1;
-    }
-
-    public MainModule main { get; } = new MainModule();
+    float size = 1, speed = 1, lifetime = 1;
     public bool isPlaying { get; private set; }
+    public MainModule main => new MainModule { s = this };
     public void Clear() { }
     public void Play() => isPlaying = true;
+
+    public struct MainModule
+    {
+        internal ParticleSystem s;
+        public float startSizeMultiplier { get => s.size; set => s.size = value; }
+        public float startSpeedMultiplier { get => s.speed; set => s.speed = value; }
+        public float startLifetimeMultiplier { get => s.lifetime; set => s.lifetime = value; }
+    }
 }

@@ -11,7 +11,7 @@ namespace UnityEngine.UI
 
 namespace UnityEngine.Rendering
 {
-    public enum ShadowCastingMode { Off, On }
+    public enum ShadowCastingMode { Off }
 }
 
 namespace UnityEngine.SceneManagement
