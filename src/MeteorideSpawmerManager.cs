@@ -25,8 +25,8 @@ public class MeteorideSpawmerManager : MonoBehaviour
     }
     private void LateUpdate()
     {
-        // The mouse world point is used as the ray's direction, not as its target.
-        var ray = new Ray(transform.position, LevelManager.Instance.MousePositionInWorld);
+        // The ray aims from the spawner at the mouse world point.
+        var ray = new Ray(transform.position, LevelManager.Instance.MousePositionInWorld - transform.position);
         var t = sight.GetComponent<Transform>();
         // The sight sits 3 units along that direction from the spawner.
         t.position = ray.GetPoint(3f);
@@ -35,11 +35,11 @@ public class MeteorideSpawmerManager : MonoBehaviour
 
     public void SpawmMeteoride()
     {
-        var ray = new Ray(transform.position,LevelManager.Instance.MousePositionInWorld);
+        var ray = new Ray(transform.position,LevelManager.Instance.MousePositionInWorld - transform.position);
 
         // Spawns on the aim, 2 units from the spawner.
         var m = Instantiate(meteoride, ray.GetPoint(2f), transform.rotation);
-        m.GetComponent<Movement>().addVel(ray.GetPoint(3f));
+        m.GetComponent<Movement>().addVel(ray.direction * 3f);
     }
     
 

@@ -67,10 +67,11 @@ public class GameTests
     {
         Load(1);
         Find("Spawner").transform.position = new Vector3(1, 1, 0);
-        var m = Fire(3, 4);
-        Near(new Vector3(2.2f, 2.6f, 0), m.transform.position);
+        var m = Fire(1, 4);
+        Near(new Vector3(1, 3, 0), m.transform.position);
+        Near(new Vector3(1, 4, 0), Find("Sight").transform.position);
         Engine.Frame();
-        Near(new Vector3(11.2f, 13.6f, 0), m.GetComponent<Rigidbody>().velocity);
+        Near(new Vector3(0, 12, 0), m.GetComponent<Rigidbody>().velocity);
         for (int i = 0; i < 3; i++)
         {
             Engine.Run(0.5f);
