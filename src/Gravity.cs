@@ -26,6 +26,7 @@ public class Gravity : MonoBehaviour
             // distance; negating dir points it back toward this body.
             foreach (GameObject planet in planets)
             {
+                if (planet == null) continue;
                 // calcule the direction between this and the planet
                 Vector3 dir = (planet.transform.position - transform.position).normalized;
                 // calcule the strenght of the pull

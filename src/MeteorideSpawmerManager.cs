@@ -25,7 +25,7 @@ public class MeteorideSpawmerManager : MonoBehaviour
     }
     private void LateUpdate()
     {
-        // The ray aims from the spawner at the mouse world point.
+        // The ray aims at the mouse world point.
         var ray = new Ray(transform.position, LevelManager.Instance.MousePositionInWorld - transform.position);
         var t = sight.GetComponent<Transform>();
         // The sight sits 3 units along that direction from the spawner.
