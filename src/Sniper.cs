@@ -14,10 +14,6 @@ public class Sniper : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        Ray ray = new Ray(new Vector3(0,0,0), MousePositionInWorld);
-        // Ray and t are built every frame but not used.
-        var t = GameObject.FindGameObjectWithTag("Player");
-
         if (Input.GetButtonDown("Fire1"))
         {
             Fire();
